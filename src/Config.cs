@@ -49,8 +49,8 @@ namespace FlashShow
             string filepath = Path.GetDirectoryName(filename);
             // The trailing separator is kept so these paths read as folders. CopyMaterials joins
             // picture file names onto them.
-            LargePicPath = Path.Combine(filepath, "material\\original\\");
-            SmallPicPath = Path.Combine(filepath, "material\\thumb\\");
+            LargePicPath = Path.Combine(filepath, "material", "original") + Path.DirectorySeparatorChar;
+            SmallPicPath = Path.Combine(filepath, "material", "thumb") + Path.DirectorySeparatorChar;
 
             SkinPath = Path.Combine(filepath, "skin");
             materialsPath = Path.Combine(filepath, "material");
