@@ -565,6 +565,7 @@ namespace FlashShow
                 }
             }
             // The form is hidden, not closed, so the owner can still use it.
+            DialogResult = DialogResult.OK;
             Hide();
         }
 
