@@ -140,9 +140,26 @@ namespace FlashShow.Tests
             return form =>
             {
                 var dialog = Get<FileDialog>(form, "owner");
+                StopThumbnails(dialog);
                 Get<ComboBox>(dialog, "fileNameComboBox").Text = files.Length == 1 ? files[0] : string.Join(" ", files.Select(f => "\"" + f + "\""));
                 Call(dialog, "OnClickOpenSaveButton", null, EventArgs.Empty);
             };
+        }
+
+        /// <summary>
+        /// Mono's file dialog makes picture thumbnails on a thread that holds a lock while it waits
+        /// for this one, and closing the dialog takes that lock: so the thumbnails are stopped, and
+        /// one on its way is let through, before the dialog is answered.
+        /// </summary>
+        static void StopThumbnails(FileDialog dialog)
+        {
+            object creator = Get<object>(Get<object>(dialog, "mwfFileView"), "thumbCreator");
+            if (creator == null) return;
+            creator.GetType().GetField("stopped", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(creator, true);
+            object gate = Get<object>(creator, "lockobject");
+            var clock = Stopwatch.StartNew();
+            while (clock.ElapsedMilliseconds < 200 || !System.Threading.Monitor.TryEnter(gate)) Application.DoEvents();
+            System.Threading.Monitor.Exit(gate);
         }
 
         public static Action<Form> Press(string button, Action<Form> fill = null)
