@@ -345,6 +345,7 @@ namespace FlashShow
         /// <param name="filename"></param>
         public void saveConfig(string filename)
         {
+            saveConfig();
             string path = Path.GetDirectoryName(filename);
             FileExec.CheckDirectory(path);
 

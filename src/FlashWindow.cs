@@ -54,8 +54,8 @@ namespace FlashShow {
         private void saveConfig() {
             if (configXML != null) {
                 configXML.saveConfig();
+                mainform.publishToolStripButton.Enabled = mainform.publishToolStripMenuItem.Enabled = configXML.show_PictureList.Image.Count > 0;
             }
-            mainform.publishToolStripButton.Enabled = mainform.publishToolStripMenuItem.Enabled = configXML.show_PictureList.Image.Count > 0;
         }
     }
 }

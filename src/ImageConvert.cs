@@ -55,10 +55,11 @@ namespace FlashShow
         public static bool GetThumb(string sourcefile, string targetfile)
         {
             result = true;
+            Image sourceimg = null;
             try
             {
                 Image.GetThumbnailImageAbort ImageCallBack = new Image.GetThumbnailImageAbort(ThumbnailCallback);
-                Image sourceimg = Image.FromFile(sourcefile);
+                sourceimg = Image.FromFile(sourcefile);
                 Image targetimg;
                 if (ThumbRestrict)
                 {
@@ -76,10 +77,12 @@ namespace FlashShow
                 ps.Param[0] = ep;
                 // The thumbnail is always written as JPEG regardless of ImageFormat.
                 targetimg.Save(targetfile, getCodec("JPEG"), ps);
+                targetimg.Dispose();
                 sourceimg.Dispose();
             }
             catch
             {
+                if (sourceimg != null) sourceimg.Dispose();
                 result = false;
             }
             return result;
@@ -88,10 +91,11 @@ namespace FlashShow
         public static bool GetThumb(string sourcefile, string targetfile, int hWidth, int hHeight, int hQuality)
         {
             result = true;
+            Image sourceimg = null;
             try
             {
                 Image.GetThumbnailImageAbort ImageCallBack = new Image.GetThumbnailImageAbort(ThumbnailCallback);
-                Image sourceimg = Image.FromFile(sourcefile);
+                sourceimg = Image.FromFile(sourcefile);
                 Image targetimg = sourceimg.GetThumbnailImage(hWidth, hHeight, ImageCallBack, IntPtr.Zero);
 
                 Encoder encoder = Encoder.Quality;
@@ -99,10 +103,12 @@ namespace FlashShow
                 EncoderParameter ep = new EncoderParameter(encoder, hQuality);
                 ps.Param[0] = ep;
                 targetimg.Save(targetfile, getCodec("JPEG"), ps);
+                targetimg.Dispose();
                 sourceimg.Dispose();
             }
             catch
             {
+                if (sourceimg != null) sourceimg.Dispose();
                 result = false;
             }
             return result;

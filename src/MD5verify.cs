@@ -31,7 +31,7 @@ namespace FlashShow
             {
                 // Reads the whole file into one buffer; the missing-file case throws below instead
                 // of returning empty bytes.
-                FileStream fs = new FileStream(filename,FileMode.Open);
+                FileStream fs = new FileStream(filename,FileMode.Open,FileAccess.Read);
                 BinaryReader br = new BinaryReader(fs);
                 byte[] buf = new byte[fs.Length];
                 // A single Read is trusted to fill the buffer, so the hash covers only the bytes

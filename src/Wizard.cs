@@ -498,6 +498,10 @@ namespace FlashShow
 
         private void btnPublish_Click(object sender, EventArgs e)
         {
+            if (c_config == null)
+            {
+                return;
+            }
             // The warning applies only in pixel mode, for widths under 600 and toolbar mode 0.
             // Cancel stops the publish.
             if (cbxPercent.SelectedIndex == 0 && numWidth.Value < 600 &&
@@ -520,10 +524,6 @@ namespace FlashShow
                 return;
             }
 
-            if (c_config == null)
-            {
-                return;
-            }
             string htmpath = sfd.FileName;
             string htmdir = Path.GetDirectoryName(htmpath);
             string abspath = Path.Combine(htmdir, "AC_RunActiveContent.js");

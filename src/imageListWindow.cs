@@ -401,6 +401,7 @@ namespace FlashShow {
                 c_config.show_PictureList.Image.Add(ip);
                 addListItem(ip);
             } catch (Exception ex) {
+                img.Dispose();
                 MessageBox.Show(ex.Message);
             }
         }
@@ -447,11 +448,11 @@ namespace FlashShow {
         }
 
         /// <summary>
-        /// Returns true when an entry already uses this exact, case-sensitive file name.
+        /// Returns true when an entry already uses this file name, in any letter case.
         /// </summary>
         internal bool verifyFilename(string s) {
             foreach (var item in c_config.show_PictureList.Image) {
-                if (item.Filename.value == s) {
+                if (string.Equals(item.Filename.value, s, StringComparison.OrdinalIgnoreCase)) {
                     return true;
                 }
             }
@@ -481,7 +482,7 @@ namespace FlashShow {
                 duplicate(temp1, temp2);
                 string picpath = Path.Combine(c_config.LargePicPath, temp2.Filename.value);
                 var iep = new ImageEditForm(temp2, picpath, true);
-                iep.PreviewImage = Image.FromFile(picpath);
+                iep.PreviewImage = File.Exists(picpath) ? Image.FromFile(picpath) : new Bitmap(1, 1);
                 iep.imageListW = this;
                 if (iep.ShowDialog() == DialogResult.OK) {
                     // The preview is disposed on both paths to release the lock on the stored file

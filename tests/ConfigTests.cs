@@ -11,6 +11,7 @@ namespace FlashShow.Tests
         public void A_new_show_gets_its_files_and_reads_saved_values_back()
         {
             string show = Path.Combine(Harness.NewFolder("config"), "show.swf");
+            File.WriteAllText(show, "FWS");
             Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(show), "skin", "blue"));
             var first = new ConfigXML(show);
             Assert.Equal("blue", first.show_Config.DefaultSkin.value);
@@ -31,6 +32,13 @@ namespace FlashShow.Tests
             Assert.False(second.show_Config.ShowTips.value);
             Assert.Equal("a.jpg", second.show_PictureList.Image[0].Filename.value);
             Assert.Equal(new[] { "en" }, second.AvailableLanguages);
+
+            // Save As keeps what has not been saved yet.
+            second.show_Config.ShowTips.value = true;
+            string copy = Path.Combine(Harness.NewFolder("config-copy"), "copy.swf");
+            second.saveConfig(copy);
+            Assert.True(second.show_Config.ShowTips.value);
+            Assert.True(new ConfigXML(copy).show_Config.ShowTips.value);
         }
 
         [Fact]

@@ -56,14 +56,17 @@ namespace FlashShow.Tests
             string folder = Harness.NewFolder("batch");
             string jpg = Harness.Picture(folder, "tree.jpg", ImageFormat.Jpeg);
             string png = Harness.Picture(folder, "tree.png", ImageFormat.Png);
+            string upper = Harness.Picture(Harness.NewFolder("batch-upper"), "Tree.bmp", ImageFormat.Bmp);
             using (var form = Harness.Start())
             {
-                Harness.BatchAdd(form, jpg, png);
+                Harness.BatchAdd(form, jpg, png, upper);
 
                 Assert.True(File.Exists(Path.Combine(Original, "tree.jpg")));
                 Assert.True(File.Exists(Path.Combine(Original, "tree(copy).jpg")));
                 Assert.True(File.Exists(Path.Combine(Thumb, "tree(copy)-s.jpg")));
                 Assert.Contains("<Filename value=\"tree(copy).jpg\" />", Harness.Xml("image.xml"));
+                // A name that differs only in letter case would be the same file on Windows.
+                Assert.Contains("<Filename value=\"Tree(copy)(copy).jpg\" />", Harness.Xml("image.xml"));
                 Assert.Equal(100, form.ProgressBar.Value);
                 Assert.False(form.ProgressBar.Visible);
             }
@@ -135,6 +138,13 @@ namespace FlashShow.Tests
 
                 string xml = Harness.Xml("image.xml");
                 Assert.True(xml.IndexOf("b.jpg") < xml.IndexOf("c.jpg") && xml.IndexOf("c.jpg") < xml.IndexOf("a.jpg"), xml);
+
+                // After a click that started no drag, files dragged in from outside are refused.
+                Harness.Select(form, 0);
+                Harness.Call(view, "ImageListView_MouseUp", view, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                var outside = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { "x.jpg" }), 0, 0, 0, DragDropEffects.All, DragDropEffects.Move);
+                Harness.Call(view, "ImageListView_DragOver", view, outside);
+                Assert.Equal(DragDropEffects.None, outside.Effect);
             }
         }
 
@@ -181,6 +191,12 @@ namespace FlashShow.Tests
 
                 Assert.Contains(Path.Combine(folder, "material", "original", "gone.jpg"), notice);
                 Assert.Equal(2, Harness.Get<ImageListView.ImageListView>(Harness.Get<ImageListWindow>(form, "imageListWindow"), "imageListView").Count);
+
+                // The details of a missing picture can still be edited.
+                Harness.Select(form, 0);
+                Harness.Answer(() => Harness.Get<ToolStripMenuItem>(form, "editToolStripMenuItem").PerformClick(),
+                    Harness.Press("OK", edit => Harness.Get<TextBox>(edit, "txtNote").Text = "lost"));
+                Assert.Contains("<Note value=\"lost\" />", File.ReadAllText(Path.Combine(folder, "xml", "image.xml")));
             }
         }
     }

@@ -30,7 +30,9 @@ namespace FlashShow.Tests
             {
                 string show = Path.Combine(Harness.Deploy, "show.swf");
                 Assert.False(File.Exists(Path.Combine(Harness.Deploy, "old.txt")));
-                Assert.True(new MD5verify().verifyMD5(show));
+                // Read while another reader holds it open, as the preview may.
+                using (File.OpenRead(show))
+                    Assert.True(new MD5verify().verifyMD5(show));
                 foreach (string xml in new[] { "configure.xml", "image.xml", "languages.xml" })
                     Assert.True(File.Exists(Path.Combine(Harness.Deploy, "xml", xml)), xml);
                 Assert.Equal(show, Movie(form));

@@ -181,8 +181,8 @@ namespace FlashShow.FlashProcess
 				byte[] bb =br.ReadBytes(lblen);
 
 				// Frame rate is 8.8 fixed point stored low byte first: bytes 0x80,0x18 give 24
-				// plus a fraction formatted as "24.5".
-				this._frameRate =float.Parse(String.Format("{1}.{0}",GetDeciaml(br.ReadByte()),br.ReadByte()));
+				// plus a fraction formatted as "24.50".
+				this._frameRate =float.Parse(String.Format("{1}.{0:00}",GetDeciaml(br.ReadByte()),br.ReadByte()));
 				this._frameCount=br.ReadInt16();
 
 				// Body length is the stored total minus the 8-byte header, the rectangle and the 4
@@ -220,11 +220,9 @@ namespace FlashShow.FlashProcess
 			if(b==0) return 0;
 
 			byte ff = Convert.ToByte("FF",16);
-			// Maps the fraction byte to hundredths and then drops a trailing zero, so 128 gives 50
-			// and then 5, which reads back as ".5".
+			// Maps the fraction byte to hundredths, so 128 gives 50 and 13 gives 5, which read
+			// back as ".50" and ".05".
 			int dec= (int)(Math.Round(((float)b)/((float)ff),2) * 100);
-			if(dec%10==0)
-				dec/=10;
 			return dec;
 		}
 

@@ -31,6 +31,7 @@ namespace FlashShow.ImageListView
             InitializeComponent();
             // Leaves the bottom margin below the last tile when scrolled to the end.
             AutoScrollMargin = new Size(0, _tileMargin.Bottom);
+            _space = _tileHeight + _tileMargin.Top;
             MouseMove += ImageListView_MouseMove;
             MouseUp += ImageListView_MouseUp;
             QueryContinueDrag += ImageListView_QueryContinueDrag;
@@ -154,8 +155,9 @@ namespace FlashShow.ImageListView
 
         private void ImageListView_MouseUp(object sender, MouseEventArgs e)
         {
-            // Without a box, later moves cannot start a drag.
+            // Without a box or an item, later moves cannot start a drag and outside data is refused.
             dragBoxFromMouseDown = Rectangle.Empty;
+            drag_item = null;
         }
 
         private void ImageListView_MouseMove(object sender, MouseEventArgs e)
@@ -169,6 +171,7 @@ namespace FlashShow.ImageListView
             // Snapshot of tile midpoints used for every gap lookup during this drag.
             _anchorList = GetAnchorList();
             DoDragDrop(drag_item, DragDropEffects.Move);
+            drag_item = null;
         }
 
         private int[] GetAnchorList()
@@ -289,6 +292,7 @@ namespace FlashShow.ImageListView
                     new Point(ClientSize.Width - _tileMargin.Right, y + DisplayRectangle.Y));
             }
             old_mark = y;
+            g.Dispose();
         }
 
         private void scrollTimer_Tick(object sender, EventArgs e)
@@ -444,6 +448,7 @@ namespace FlashShow.ImageListView
             {
                 components.Dispose();
             }
+            if (disposing) _markPen.Dispose();
             base.Dispose(disposing);
         }
 

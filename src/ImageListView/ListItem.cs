@@ -112,7 +112,7 @@ namespace FlashShow.ImageListView {
                 _borderColor = _borderColorNormal;
                 _fillColor = _fillColorNormal;
                 // Paints at once through CreateGraphics instead of waiting for a paint message.
-                drawBackground(this.CreateGraphics());
+                using (var g = this.CreateGraphics()) drawBackground(g);
                 Selected = false;
             }
         }
@@ -132,7 +132,7 @@ namespace FlashShow.ImageListView {
                 Selected = true;
                 _borderColor = _borderColorSelect;
                 _fillColor = _fillColorSelect;
-                drawBackground(this.CreateGraphics());
+                using (var g = this.CreateGraphics()) drawBackground(g);
             }
             // Listeners run after the selection colors are applied, so they already see Selected
             // as true.
@@ -149,7 +149,7 @@ namespace FlashShow.ImageListView {
             if (!Selected) {
                 _borderColor = _borderColorNormal;
                 _fillColor = _fillColorNormal;
-                drawBackground(this.CreateGraphics());
+                using (var g = this.CreateGraphics()) drawBackground(g);
             }
         }
 
@@ -157,7 +157,7 @@ namespace FlashShow.ImageListView {
             if (!Selected) {
                 _borderColor = _borderColorHover;
                 _fillColor = _fillColorHover;
-                drawBackground(this.CreateGraphics());
+                using (var g = this.CreateGraphics()) drawBackground(g);
             }
         }
         private Rectangle _r= new Rectangle(0, 0, 0, 0);
@@ -193,6 +193,7 @@ namespace FlashShow.ImageListView {
             g.DrawString(prefixTitle + _title, font, sb, rect, sf);
 
             _top += _titlelineheight + _space;
+            font.Dispose();
             font = new Font("Microsoft Sans Serif", _fontsize, FontStyle.Regular, GraphicsUnit.Pixel);
             rect = new RectangleF(_labelLeft, _top, _width, _lineheight);
             g.DrawString(prefixFilename + _filename, font, sb, rect, sf);
@@ -204,6 +205,8 @@ namespace FlashShow.ImageListView {
             _top += _lineheight + _space;
             rect = new RectangleF(_labelLeft, _top, _width, _lineheight);
             g.DrawString(prefixUploadtime + _uploadtime, font, sb, rect, sf);
+            font.Dispose();
+            sb.Dispose();
         }
 
         //绘制背景
@@ -211,10 +214,8 @@ namespace FlashShow.ImageListView {
             // One pixel is taken off each size so the 1px border drawn by DrawRectangle stays
             // inside the control.
             var rect = new Rectangle(0, 0, this.Width - 1, this.Height - 1);
-            var sb = new SolidBrush(_fillColor);
-            g.FillRectangle(sb, rect);
-            Pen pen = new Pen(_borderColor, 1F);
-            g.DrawRectangle(pen, rect);
+            using (var sb = new SolidBrush(_fillColor)) g.FillRectangle(sb, rect);
+            using (Pen pen = new Pen(_borderColor, 1F)) g.DrawRectangle(pen, rect);
 
             if (_image != null) {
                 // The image is centred vertically at its own size, without scaling. A 50px image
