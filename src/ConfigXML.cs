@@ -143,7 +143,7 @@ namespace FlashShow
                 return setDefault(obj);
             }
 
-            return deSerialize(obj, file);
+            return deserialize(obj, file);
         }
         /// <summary>
         /// Any type other than Config or Language falls through to an empty picture list.
@@ -285,7 +285,7 @@ namespace FlashShow
         /// A parse failure gives the type's default instead of throwing. The reader is only closed
         /// after the try block, so an exception thrown from setDefault would leave it open.
         /// </summary>
-        private object deSerialize(object obj, string file)
+        private object deserialize(object obj, string file)
         {
             object tObj;
             Type sType = obj.GetType();

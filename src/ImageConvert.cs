@@ -14,13 +14,13 @@ namespace FlashShow
         public static long ThumbQuality = 90;
 
         public static string ImageFormat = "JPEG";
-        public static int ImageQuqlity = 85;
+        public static int ImageQuality = 85;
 
         private static bool result = false;
         private const int previewSize = 48;
 
         /// <summary>
-        /// Any format other than "PNG" is saved as JPEG at ImageQuqlity. Returns false on any save
+        /// Any format other than "PNG" is saved as JPEG at ImageQuality. Returns false on any save
         /// failure, and always disposes sourceimg, so callers must not use it afterwards.
         /// </summary>
         public static bool Convert(Image sourceimg, string targetfile)
@@ -35,7 +35,7 @@ namespace FlashShow
                 {
                     Encoder encoder = Encoder.Quality;
                     EncoderParameters ps = new EncoderParameters(1);
-                    EncoderParameter ep = new EncoderParameter(encoder, ImageQuqlity);
+                    EncoderParameter ep = new EncoderParameter(encoder, ImageQuality);
                     ps.Param[0] = ep;
                     sourceimg.Save(targetfile, getCodec("JPEG"), ps);
                 }

@@ -69,11 +69,11 @@ namespace FlashShow.FlashProcess
 			// FlushFile that Width, Height or FrameRate triggered.
 			set{_isCompressed=value;}
 		}
-		#region Function Combin
+		#region Compression
 		/// <summary>
 		/// 解压
 		/// </summary>
-		private static byte[] DeCompress(byte[ ] pBytes)
+		private static byte[] Decompress(byte[ ] pBytes)
 		{
 			ICSharpCode.SharpZipLib.Zip.Compression.Streams.InflaterInputStream iis = new 
 				ICSharpCode.SharpZipLib.Zip.Compression.Streams.InflaterInputStream(new MemoryStream(pBytes));
@@ -139,7 +139,7 @@ namespace FlashShow.FlashProcess
 				{
 					if(_isCompressed)
 						//swf decompress
-						ProcessCompressedPart(new MemoryStream(DeCompress(bytes)));
+						ProcessCompressedPart(new MemoryStream(Decompress(bytes)));
 					else
 						ProcessCompressedPart(new MemoryStream(bytes));
 				}
@@ -182,7 +182,7 @@ namespace FlashShow.FlashProcess
 
 				// Frame rate is 8.8 fixed point stored low byte first: bytes 0x80,0x18 give 24
 				// plus a fraction formatted as "24.50".
-				this._frameRate =float.Parse(String.Format("{1}.{0:00}",GetDeciaml(br.ReadByte()),br.ReadByte()));
+				this._frameRate =float.Parse(String.Format("{1}.{0:00}",GetDecimal(br.ReadByte()),br.ReadByte()));
 				this._frameCount=br.ReadInt16();
 
 				// Body length is the stored total minus the 8-byte header, the rectangle and the 4
@@ -215,7 +215,7 @@ namespace FlashShow.FlashProcess
 		}
 
 
-		private static int GetDeciaml(byte b)
+		private static int GetDecimal(byte b)
 		{
 			if(b==0) return 0;
 
@@ -229,7 +229,7 @@ namespace FlashShow.FlashProcess
 		/// <summary>
 		/// 转换小数成byte
 		/// </summary>
-		private static byte[] SetDeciaml(float f)
+		private static byte[] SetDecimal(float f)
 		{
 			byte ff = Convert.ToByte("FF",16);
 			String s = f.ToString("0.00");
@@ -285,7 +285,7 @@ namespace FlashShow.FlashProcess
 					bw.Write(Convert.ToByte(rr.Substring(i*8,8),2));
 				}
 
-				bw.Write(SetDeciaml(this._frameRate));
+				bw.Write(SetDecimal(this._frameRate));
 				bw.Write(this._frameCount);
 				bw.Write(_swfcontent);
 				

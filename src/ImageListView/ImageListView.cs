@@ -101,13 +101,13 @@ namespace FlashShow.ImageListView
 
 
 
-        private static Pen CreatePen(Color requirColor)
+        private static Pen CreatePen(Color color)
         {
             var shadowMarker = new GraphicsPath();
             shadowMarker.AddLines(new[] {new Point(0, 0), new Point(1, 1), new Point(-1, 1), new Point(0, 0)});
             var customCap = new CustomLineCap(null, shadowMarker) {WidthScale = 1.0f};
             // Triangle caps mark both ends of the insertion line.
-            var shadowPen = new Pen(requirColor, 2) {CustomStartCap = customCap, CustomEndCap = customCap};
+            var shadowPen = new Pen(color, 2) {CustomStartCap = customCap, CustomEndCap = customCap};
             return shadowPen;
         }
 
