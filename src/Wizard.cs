@@ -50,9 +50,9 @@ namespace FlashShow
         private NumericUpDown numWidth;
         private Button btnPublish;
         private Button btnCancel;
-        private int Revision = 125;
-        private readonly decimal pixelD = new decimal(new int[] {2000, 0, 0, 0});
-        private readonly decimal percentD = new decimal(new int[] {100, 0, 0, 0});
+        private int revision = 125;
+        private readonly decimal maxPixels = new decimal(new int[] {2000, 0, 0, 0});
+        private readonly decimal maxPercent = new decimal(new int[] {100, 0, 0, 0});
         private int windowHeight = 100;
         private int windowWidth = 100;
 
@@ -369,13 +369,13 @@ namespace FlashShow
         private void publish(string jspath, string htmlpath)
         {
             //template for AC_RunActive
-            StreamWriter tt = File.CreateText(jspath);
-            tt.Write(Resources.AC_RunActiveContent);
-            tt.Close();
+            StreamWriter writer = File.CreateText(jspath);
+            writer.Write(Resources.AC_RunActiveContent);
+            writer.Close();
             //template for html file
-            string[] var = Resources.Template.Split('$');
+            string[] segments = Resources.Template.Split('$');
             StringBuilder html = new StringBuilder(3072);
-            for (int i = 0; i < var.Length; i++)
+            for (int i = 0; i < segments.Length; i++)
             {
                 switch (i)
                 {
@@ -389,7 +389,7 @@ namespace FlashShow
                             // segment is left out of the page.
                             continue;
                         }
-                        html.Append(var[i]);
+                        html.Append(segments[i]);
                         break;
                     case 3:
                         if (detectVersion == false)
@@ -400,15 +400,15 @@ namespace FlashShow
                         // throws. The first three zeros become major, minor and revision, so
                         // "0,0,0" with 9, 0, 125 gives "9,0,125". Text after a fourth zero would
                         // be dropped.
-                        string[] vers = var[i].Split('0');
-                        html.Append(vers[0] + majorVersion + vers[1] + minorVersion + vers[2] + Revision + vers[3]);
+                        string[] vers = segments[i].Split('0');
+                        html.Append(vers[0] + majorVersion + vers[1] + minorVersion + vers[2] + revision + vers[3]);
                         break;
                     case 6:
                         if (detectVersion == true)
                         {
                             continue;
                         }
-                        html.Append(var[i]);
+                        html.Append(segments[i]);
                         break;
                     case 9:
                     case 18:
@@ -416,10 +416,10 @@ namespace FlashShow
                         {
                             // With 9, 0 and 125, "8,0,0,0" becomes "9,0,125,0". Without version
                             // detection, the literal is left as it is.
-                            var[i] = var[i].Replace("8,0,0,0",
-                                                    majorVersion + "," + minorVersion + "," + Revision + ",0");
+                            segments[i] = segments[i].Replace("8,0,0,0",
+                                                    majorVersion + "," + minorVersion + "," + revision + ",0");
                         }
-                        html.Append(var[i]);
+                        html.Append(segments[i]);
                         break;
                     case 10:
                     case 19:
@@ -443,34 +443,34 @@ namespace FlashShow
                         // segment is replaced, so 800 gives "800" and 50 percent gives "50%".
                         if (isPercent == 0)
                         {
-                            var[i] = var[i].Replace("100", width.ToString());
+                            segments[i] = segments[i].Replace("100", width.ToString());
                         }
                         else
                         {
-                            var[i] = var[i].Replace("100", width + "%");
+                            segments[i] = segments[i].Replace("100", width + "%");
                         }
-                        html.Append(var[i]);
+                        html.Append(segments[i]);
                         break;
                     case 13:
                     case 21:
                     case 26:
                         // bool.ToString() yields "True" or "False" with a capital letter,
                         // replacing a lowercase "true".
-                        html.Append(var[i].Replace("true", menu.ToString()));
+                        html.Append(segments[i].Replace("true", menu.ToString()));
                         break;
                     case 14:
                     case 22:
                     case 27:
-                        html.Append(var[i].Replace("true", allowFullScreen.ToString()));
+                        html.Append(segments[i].Replace("true", allowFullScreen.ToString()));
                         break;
                     default:
-                        html.Append(var[i]);
+                        html.Append(segments[i]);
                         break;
                 }
             }
-            tt = File.CreateText(htmlpath);
-            tt.Write(html.ToString());
-            tt.Close();
+            writer = File.CreateText(htmlpath);
+            writer.Write(html.ToString());
+            writer.Close();
         }
 
         private void cbxPercent_SelectedIndexChanged(object sender, EventArgs e)
@@ -480,17 +480,17 @@ namespace FlashShow
             {
                 // Maximum is raised before Value is set. Setting 800 while the percent maximum of
                 // 100 still applied would throw.
-                numWidth.Maximum = pixelD;
+                numWidth.Maximum = maxPixels;
                 numWidth.Value = new decimal(800);
-                numHeight.Maximum = pixelD;
+                numHeight.Maximum = maxPixels;
                 numHeight.Value = new decimal(600);
                 chkRawsize.Enabled = true;
             }
             else
             {
-                numWidth.Maximum = percentD;
+                numWidth.Maximum = maxPercent;
                 numWidth.Value = new decimal(100);
-                numHeight.Maximum = percentD;
+                numHeight.Maximum = maxPercent;
                 numHeight.Value = new decimal(100);
                 chkRawsize.Enabled = false;
             }
@@ -548,7 +548,7 @@ namespace FlashShow
             detectVersion = chkDetect.Checked;
             majorVersion = (int) numMajor.Value;
             minorVersion = (int) numMinor.Value;
-            Revision = (int) numRevision.Value;
+            revision = (int) numRevision.Value;
             publish(abspath, htmpath);
             changeRawSize(swfpath);
             if (chkBrowser.Checked)
