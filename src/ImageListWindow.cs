@@ -44,7 +44,7 @@ namespace FlashShow {
         public ImageListWindow() {
             InitializeComponent();
             imageListView.DoubleClick += imageListView_DoubleClick;
-            imageListView.OrderChange += ListItem_OrderChange;
+            imageListView.OrderChange += imageListView_OrderChange;
             imageListView.MouseDown += imageListView_MouseDown;
         }
 
@@ -317,9 +317,9 @@ namespace FlashShow {
                 // A missing file still yields a blank item, so view indices keep matching the
                 // config list.
                 if (!neverNotice) {
-                    var inoticef = new ImageNotice("The picture file \"" + imagepath + "\" is not found!");
-                    inoticef.ShowDialog(this);
-                    neverNotice = inoticef.NeverNotice;
+                    var notice = new ImageNotice("The picture file \"" + imagepath + "\" is not found!");
+                    notice.ShowDialog(this);
+                    neverNotice = notice.NeverNotice;
                 }
             }
             editListItem(li, ip);
@@ -337,7 +337,7 @@ namespace FlashShow {
         /// Keeps the config list in step after a drag in the list view. targetIndex counts
         /// positions after the removal, so for A,B,C, moving 0 to 2 gives B,C,A.
         /// </summary>
-        private void ListItem_OrderChange(int oriIndex, int targetIndex) {
+        private void imageListView_OrderChange(int oriIndex, int targetIndex) {
             var imgPic = c_config.show_PictureList.Image[oriIndex];
             c_config.show_PictureList.Image.RemoveAt(oriIndex);
             c_config.show_PictureList.Image.Insert(targetIndex, imgPic);
@@ -474,32 +474,32 @@ namespace FlashShow {
                     MessageBox.Show("Unexpected Error. \nPlease reopen the document.");
                     return;
                 }
-                var temp1 = c_config.show_PictureList.Image[index];
+                var original = c_config.show_PictureList.Image[index];
                 // Edits go into a copy, so a cancelled dialog leaves the config entry unchanged.
                 // The copy is written back only after OK and, when the name changed, after both
                 // files were copied.
-                var temp2 = new ImagePic();
-                duplicate(temp1, temp2);
-                string picpath = Path.Combine(c_config.LargePicPath, temp2.Filename.value);
-                var iep = new ImageEditForm(temp2, picpath, true);
+                var edited = new ImagePic();
+                duplicate(original, edited);
+                string picpath = Path.Combine(c_config.LargePicPath, edited.Filename.value);
+                var iep = new ImageEditForm(edited, picpath, true);
                 iep.PreviewImage = File.Exists(picpath) ? Image.FromFile(picpath) : new Bitmap(1, 1);
                 iep.imageListW = this;
                 if (iep.ShowDialog() == DialogResult.OK) {
                     // The preview is disposed on both paths to release the lock on the stored file
                     // before it is copied or deleted.
                     iep.PreviewImage.Dispose();
-                    if (temp2.Filename.value != temp1.Filename.value) {
-                        string fn1 = Path.Combine(c_config.LargePicPath, temp1.Filename.value);
-                        string fn2 = Path.Combine(c_config.LargePicPath, temp2.Filename.value);
-                        string thumb1 = Path.Combine(c_config.SmallPicPath, temp1.Thumb.value);
-                        string thumb1_filename = Path.GetFileNameWithoutExtension(temp2.Filename.value) + "-s.jpg";
-                        string thumb2 = Path.Combine(c_config.SmallPicPath, thumb1_filename);
+                    if (edited.Filename.value != original.Filename.value) {
+                        string fn1 = Path.Combine(c_config.LargePicPath, original.Filename.value);
+                        string fn2 = Path.Combine(c_config.LargePicPath, edited.Filename.value);
+                        string thumb1 = Path.Combine(c_config.SmallPicPath, original.Thumb.value);
+                        string thumb2_filename = Path.GetFileNameWithoutExtension(edited.Filename.value) + "-s.jpg";
+                        string thumb2 = Path.Combine(c_config.SmallPicPath, thumb2_filename);
 
                         // A rename copies the picture and its thumbnail to the new names. The old
                         // files are deleted only when both copies succeed. On failure the method
                         // returns and the config entry and list item keep the old values.
                         if (renamePic(fn1, fn2) && renamePic(thumb1, thumb2)) {
-                            temp2.Thumb.value = thumb1_filename;
+                            edited.Thumb.value = thumb2_filename;
                             var deleteFiles = new List<string>();
                             deleteFiles.Add(fn1);
                             deleteFiles.Add(thumb1);
@@ -508,9 +508,9 @@ namespace FlashShow {
                             return;
                         }
                     }
-                    duplicate(temp2, temp1);
+                    duplicate(edited, original);
                     ListItem li = imageListView.Items(index);
-                    editListItem(li, temp1);
+                    editListItem(li, original);
                     li.Refresh();
                     _fw.autoReload();
                 } else {

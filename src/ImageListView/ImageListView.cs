@@ -114,9 +114,9 @@ namespace FlashShow.ImageListView
 
         #region event
 
-        internal delegate void _orderChange(int oriIndex, int targetIndex);
+        internal delegate void OrderChangeHandler(int oriIndex, int targetIndex);
 
-        internal _orderChange OrderChange;
+        internal OrderChangeHandler OrderChange;
 
 
         /// <summary>

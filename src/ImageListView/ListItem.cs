@@ -160,7 +160,7 @@ namespace FlashShow.ImageListView {
                 using (var g = this.CreateGraphics()) drawBackground(g);
             }
         }
-        private Rectangle _r= new Rectangle(0, 0, 0, 0);
+        private Rectangle _lastBounds= new Rectangle(0, 0, 0, 0);
         protected override void OnResize(EventArgs e) {
             base.OnResize(e);
             // Text runs from x=70 to 5px short of the right edge. At width 256 that gives 181.
@@ -170,11 +170,11 @@ namespace FlashShow.ImageListView {
             _space = (this.Height - _upDownSpace * 2F - _titlelineheight - _lineheight * 3F) / 3F-1f;
             // This invalidates a strip from 30px left of the nearer right edge, old or new, to
             // past the farther one. Going from 256 to 300 gives x=226 and width 79. On the first
-            // resize _r is empty, so the strip covers the whole control.
-            var rect = new Rectangle(Math.Min(this.Width,_r.Right)-30, 0, Math.Abs(this.Width-_r.Right)+35, this.Height);
+            // resize _lastBounds is empty, so the strip covers the whole control.
+            var rect = new Rectangle(Math.Min(this.Width,_lastBounds.Right)-30, 0, Math.Abs(this.Width-_lastBounds.Right)+35, this.Height);
             this.Invalidate(rect);
             // Remembers this size for the next resize.
-            _r = new Rectangle(0, 0, this.Width, this.Height);
+            _lastBounds = new Rectangle(0, 0, this.Width, this.Height);
         }
 
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e) {
@@ -186,24 +186,24 @@ namespace FlashShow.ImageListView {
         private void drawText(System.Drawing.Graphics g) {
             // A bold title line comes first, then three regular lines. Each line moves down by its
             // line height plus _space.
-            float _top = _upDownSpace;
+            float top = _upDownSpace;
             SolidBrush sb = new SolidBrush(Color.Black);
             var font = new Font("Microsoft Sans Serif", _titlefontsize, FontStyle.Bold, GraphicsUnit.Pixel);
-            RectangleF rect = new RectangleF(_labelLeft, _top, _width, _titlelineheight);
+            RectangleF rect = new RectangleF(_labelLeft, top, _width, _titlelineheight);
             g.DrawString(prefixTitle + _title, font, sb, rect, sf);
 
-            _top += _titlelineheight + _space;
+            top += _titlelineheight + _space;
             font.Dispose();
             font = new Font("Microsoft Sans Serif", _fontsize, FontStyle.Regular, GraphicsUnit.Pixel);
-            rect = new RectangleF(_labelLeft, _top, _width, _lineheight);
+            rect = new RectangleF(_labelLeft, top, _width, _lineheight);
             g.DrawString(prefixFilename + _filename, font, sb, rect, sf);
 
-            _top += _lineheight + _space;
-            rect = new RectangleF(_labelLeft, _top, _width, _lineheight);
+            top += _lineheight + _space;
+            rect = new RectangleF(_labelLeft, top, _width, _lineheight);
             g.DrawString(prefixUpload+ _uploader, font, sb, rect, sf);
 
-            _top += _lineheight + _space;
-            rect = new RectangleF(_labelLeft, _top, _width, _lineheight);
+            top += _lineheight + _space;
+            rect = new RectangleF(_labelLeft, top, _width, _lineheight);
             g.DrawString(prefixUploadtime + _uploadtime, font, sb, rect, sf);
             font.Dispose();
             sb.Dispose();
@@ -220,8 +220,8 @@ namespace FlashShow.ImageListView {
             if (_image != null) {
                 // The image is centred vertically at its own size, without scaling. A 50px image
                 // in a 70px item starts at 10.
-                int _imageTop = (this.Height - _image.Height) / 2;
-                g.DrawImage(_image, _imageLeft, _imageTop, _image.Width, _image.Height);
+                int imageTop = (this.Height - _image.Height) / 2;
+                g.DrawImage(_image, _imageLeft, imageTop, _image.Width, _image.Height);
             }
             drawText(g);
         }
