@@ -128,7 +128,7 @@ namespace FlashShow.FlashProcess
 				String fmt = new String(br.ReadChars(3));
 				if(fmt!="FWS" && fmt!="CWS") throw new InvalidDataException("NOT a Flash file");
 				this._isCompressed = fmt=="CWS";
-				this._version = Convert.ToByte(br.ReadByte());
+				this._version = br.ReadByte();
 				// Total uncompressed length as stored in the file, which ProcessCompressedPart
 				// uses to size the body.
 				this._fileLength = br.ReadInt32();
@@ -166,7 +166,7 @@ namespace FlashShow.FlashProcess
 			try
 			{
 				//分析length
-				byte tmp = Convert.ToByte(br.ReadByte());
+				byte tmp = br.ReadByte();
 				// The stage rectangle starts with a 5-bit field count, and each of its four fields
 				// is that many bits wide.
 				int len = tmp>>3;
@@ -219,10 +219,9 @@ namespace FlashShow.FlashProcess
 		{
 			if(b==0) return 0;
 
-			byte ff = Convert.ToByte("FF",16);
 			// Maps the fraction byte to hundredths, so 128 gives 50 and 13 gives 5, which read
 			// back as ".50" and ".05".
-			int dec= (int)(Math.Round(((float)b)/((float)ff),2) * 100);
+			int dec= (int)(Math.Round((float)b/byte.MaxValue,2) * 100);
 			return dec;
 		}
 
@@ -231,14 +230,13 @@ namespace FlashShow.FlashProcess
 		/// </summary>
 		private static byte[] SetDecimal(float f)
 		{
-			byte ff = Convert.ToByte("FF",16);
 			String s = f.ToString("0.00");
 			String[] ss = s.Split('.');
 			if(ss.Length!=2) throw new ArgumentException("NOT a valid float value.");
 
 			byte[] byteValue = new byte[2];
 			byteValue[1] =Convert.ToByte(ss[0]);
-			byteValue[0] = (byte)Math.Round(Convert.ToSingle(ss[1])/100*ff);
+			byteValue[0] = (byte)Math.Round(Convert.ToSingle(ss[1])/100*byte.MaxValue);
 			
 			return byteValue;
 		}		
