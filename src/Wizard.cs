@@ -1,14 +1,12 @@
-#region
-
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
+using FlashShow.ConfigParse;
+using FlashShow.FlashProcess;
 using FlashShow.Properties;
-
-#endregion
 
 namespace FlashShow
 {
@@ -502,10 +500,10 @@ namespace FlashShow
             {
                 return;
             }
-            // The warning applies only in pixel mode, for widths under 600 and toolbar mode 0.
+            // The warning applies only in pixel mode, for widths under 600 and the normal toolbar.
             // Cancel stops the publish.
             if (cbxPercent.SelectedIndex == 0 && numWidth.Value < 600 &&
-                (int) c_config.show_Config.ToolbarMode.value == 0)
+                c_config.show_Config.ToolbarMode.value == config_toolbarModeParam.Normal)
             {
                 if (
                     MessageBox.Show(
@@ -580,7 +578,7 @@ namespace FlashShow
                     {
                         return;
                     }
-                    FlashShow.FlashProcess.FlashInfo fInfo = new FlashShow.FlashProcess.FlashInfo(swfpath);
+                    FlashInfo fInfo = new FlashInfo(swfpath);
                     // Resizing happens only in pixel mode with "Change SWF Size" checked. The
                     // values are taken from the controls, not from the fields.
                     fInfo.Width = (int) numWidth.Value;
