@@ -33,10 +33,8 @@ namespace FlashShow
                     sourceimg.Save(targetfile, System.Drawing.Imaging.ImageFormat.Png);
                 else
                 {
-                    Encoder encoder = Encoder.Quality;
                     EncoderParameters ps = new EncoderParameters(1);
-                    EncoderParameter ep = new EncoderParameter(encoder, ImageQuality);
-                    ps.Param[0] = ep;
+                    ps.Param[0] = new EncoderParameter(Encoder.Quality, ImageQuality);
                     sourceimg.Save(targetfile, getCodec("JPEG"), ps);
                 }
             }
@@ -71,10 +69,8 @@ namespace FlashShow
                 else
                     targetimg = sourceimg.GetThumbnailImage(ThumbWidth, ThumbHeight, ImageCallBack, IntPtr.Zero);
 
-                Encoder encoder = Encoder.Quality;
                 EncoderParameters ps = new EncoderParameters(1);
-                EncoderParameter ep = new EncoderParameter(encoder, ThumbQuality);
-                ps.Param[0] = ep;
+                ps.Param[0] = new EncoderParameter(Encoder.Quality, ThumbQuality);
                 // The thumbnail is always written as JPEG regardless of ImageFormat.
                 targetimg.Save(targetfile, getCodec("JPEG"), ps);
                 targetimg.Dispose();
@@ -98,10 +94,8 @@ namespace FlashShow
                 sourceimg = Image.FromFile(sourcefile);
                 Image targetimg = sourceimg.GetThumbnailImage(hWidth, hHeight, ImageCallBack, IntPtr.Zero);
 
-                Encoder encoder = Encoder.Quality;
                 EncoderParameters ps = new EncoderParameters(1);
-                EncoderParameter ep = new EncoderParameter(encoder, hQuality);
-                ps.Param[0] = ep;
+                ps.Param[0] = new EncoderParameter(Encoder.Quality, hQuality);
                 targetimg.Save(targetfile, getCodec("JPEG"), ps);
                 targetimg.Dispose();
                 sourceimg.Dispose();

@@ -440,7 +440,7 @@ namespace FlashShow {
                     ip.UploadTime.value = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     addImage(ip, filename, Image.FromFile(filename));
                     // Percent done after each file, e.g. 2 of 4 files gives (2/4)*100 = 50.
-                    progbar.Value = (int) (((float) (i + 1)/(float) o.FileNames.Length)*100);
+                    progbar.Value = (int) (((float) (i + 1)/o.FileNames.Length)*100);
                 }
                 progbar.Visible = false;
                 _fw.autoReload();

@@ -107,8 +107,7 @@ namespace FlashShow.ImageListView
             shadowMarker.AddLines(new[] {new Point(0, 0), new Point(1, 1), new Point(-1, 1), new Point(0, 0)});
             var customCap = new CustomLineCap(null, shadowMarker) {WidthScale = 1.0f};
             // Triangle caps mark both ends of the insertion line.
-            var shadowPen = new Pen(color, 2) {CustomStartCap = customCap, CustomEndCap = customCap};
-            return shadowPen;
+            return new Pen(color, 2) {CustomStartCap = customCap, CustomEndCap = customCap};
         }
 
 
@@ -122,7 +121,7 @@ namespace FlashShow.ImageListView
         /// <summary>
         /// Raised for tile double-clicks, with the tile as sender.
         /// </summary>
-        public event EventHandler DoubleClick
+        public new event EventHandler DoubleClick
         {
             add
             {
