@@ -169,8 +169,8 @@ namespace FlashShow.ImageListView
             if (dragBoxFromMouseDown == Rectangle.Empty || dragBoxFromMouseDown.Contains(e.X, e.Y)) return;
             // Snapshot of tile midpoints used for every gap lookup during this drag.
             _anchorList = GetAnchorList();
-            DoDragDrop(drag_item, DragDropEffects.Move);
-            drag_item = null;
+            // A move keeps its item for DragDrop, which Mono may raise after DoDragDrop returns.
+            if (DoDragDrop(drag_item, DragDropEffects.Move) == DragDropEffects.None) drag_item = null;
         }
 
         private int[] GetAnchorList()
